@@ -1,0 +1,40 @@
+using UnityEngine;
+
+/// <summary>
+/// Swings the object about Z, reversing every time seconds and snapping back to the start rotation
+/// on each reset.
+/// </summary>
+public class BeetleWalk : MonoBehaviour {
+public float speed = 45f;
+	public float time = 0.7f;
+	private bool swit = false;
+	private float lastTime;
+	private float nextTime;
+	private Transform targetMat;
+	private Quaternion baseRot;
+
+	// Use this for initialization
+	void Start () {
+		targetMat = gameObject.transform;
+		nextTime = Time.time+time;
+		baseRot = targetMat.rotation;
+	}
+
+	// Update is called once per frame
+	void Update () {
+		if (swit) {
+			targetMat.Rotate (0, 0, speed * Time.deltaTime);
+		} else {
+			targetMat.Rotate (0, 0, -speed * Time.deltaTime);
+		}
+		if (Time.time > nextTime) {
+			swit = !swit;
+			// Resetting here stops drift from uneven frame times from building up over many
+			// swings.
+			if (!swit) targetMat.rotation = baseRot;
+			nextTime = Time.time+time;
+		}
+	}
+
+
+}
