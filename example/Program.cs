@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 
 Engine.Begin(Levels.Build, 0);
+Engine.Frame();
 string line;
 while (!Engine.quit && (line = Console.ReadLine()) != null) {
 	string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
