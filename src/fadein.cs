@@ -32,7 +32,7 @@ public class fadein : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// true starts from clear and false from opaque; either way alpha falls by 1 over 3 seconds.
+	/// true fades from clear to opaque and false from opaque to clear, over 3 seconds.
 	/// </summary>
 	public void FadeIn(bool inout = true) {
 		if (inout) {
@@ -47,7 +47,7 @@ public class fadein : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// aValue is not read; newAlpha always counts down, so a fade starting at 0 goes negative.
+	/// Moves newAlpha by 1 over aTime seconds, toward aValue.
 	/// </summary>
 	IEnumerator FadeTo(float aValue, float aTime)
   	{
@@ -55,7 +55,7 @@ public class fadein : MonoBehaviour {
 		float t = 0;
 		while (t<1)
 	    {
-	    	newAlpha -= (Time.deltaTime / aTime);
+	    	newAlpha += (aValue > alpha ? 1 : -1) * (Time.deltaTime / aTime);
 	        spriteCol.color = new Color(1f, 1f, 1f, newAlpha);
 	        yield return null;
 	   		t += Time.deltaTime / aTime;

@@ -135,7 +135,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void FadeOutTakesThreeSecondsAndDestroyingLeavesItClear () {
+	public void FadesTakeThreeSecondsAndDestroyingLeavesItClear () {
 		GameObject flash = null;
 		Engine.Begin(level => {
 			Levels.Play();
@@ -149,7 +149,11 @@ public class JobTests {
 		Assert.Equal(0.5, sprite.color.a, 1);
 		Engine.Play(1.6f);
 		Assert.Equal(0, sprite.color.a, 1);
-		sprite.color = new Color(1, 1, 1, 1);
+		flash.GetComponent<fadein>().FadeIn();
+		Engine.Play(1.5f);
+		Assert.Equal(0.5, sprite.color.a, 1);
+		Engine.Play(1.6f);
+		Assert.Equal(1, sprite.color.a, 1);
 		Object.Destroy(flash);
 		Assert.Equal(0, sprite.color.a);
 	}
