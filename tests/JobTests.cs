@@ -26,6 +26,18 @@ public class JobTests {
 		return body.velocity.x;
 	}
 
+	/// <summary>Loads level 1 and shows again the object that the level's start hides.</summary>
+	static GameObject LoadShown (string name) {
+		GameObject found = null;
+		Engine.Begin(level => {
+			Levels.Play();
+			found = GameObject.Find(name);
+		}, 1);
+		Engine.Frame();
+		found.SetActive(true);
+		return found;
+	}
+
 	[Fact]
 	public void TitleStartsOnClickOrSteeringKeyAndQuitsOnEscape () {
 		Load(0);
@@ -104,10 +116,9 @@ public class JobTests {
 			new GameObject("enemy").transform.parent = GameObject.Find("Wave1").transform;
 		}, 1);
 		Engine.Frame();
-		GameObject wave3 = GameObject.Find("Wave3");
-		GameObject butterfly = GameObject.Find("Butterfly");
-		Assert.Null(wave3);
-		Assert.Null(butterfly);
+		Assert.NotNull(GameObject.Find("Wave1"));
+		Assert.Null(GameObject.Find("Wave3"));
+		Assert.Null(GameObject.Find("Butterfly"));
 		Transform hinge = GameObject.Find("hinge 1").transform;
 		controlWaves waves = Object.FindObjectOfType<controlWaves>();
 		Engine.Play(6);
@@ -122,7 +133,7 @@ public class JobTests {
 		Assert.Equal(3, Until(() => GameObject.Find("flash") != null), 1);
 		SpriteRenderer flash = GameObject.Find("flash").GetComponent<SpriteRenderer>();
 		Assert.Equal(5, Until(() => GameObject.Find("Butterfly") != null), 1);
-		butterfly = GameObject.Find("Butterfly");
+		GameObject butterfly = GameObject.Find("Butterfly");
 		Assert.Equal(0, Push("d"));
 		Assert.InRange(flash.color.a, 0.5f, 0.99f);
 		Assert.Equal(3, Until(() => GameObject.Find("flash") == null), 1);
@@ -136,13 +147,7 @@ public class JobTests {
 
 	[Fact]
 	public void FadesTakeThreeSecondsAndDestroyingLeavesItClear () {
-		GameObject flash = null;
-		Engine.Begin(level => {
-			Levels.Play();
-			flash = GameObject.Find("flash");
-		}, 1);
-		Engine.Frame();
-		flash.SetActive(true);
+		GameObject flash = LoadShown("flash");
 		SpriteRenderer sprite = flash.GetComponent<SpriteRenderer>();
 		flash.GetComponent<fadein>().FadeIn(false);
 		Engine.Play(1.5f);
@@ -179,14 +184,7 @@ public class JobTests {
 	public void BeetleAndButterflySwingAndComeBack () {
 		Load(0);
 		Swings(Object.FindObjectOfType<BeetleWalk>().transform, turned => turned.z);
-		GameObject butterfly = null;
-		Engine.Begin(level => {
-			Levels.Play();
-			butterfly = GameObject.Find("Butterfly");
-		}, 1);
-		Engine.Frame();
-		butterfly.SetActive(true);
-		Swings(butterfly.transform, turned => turned.y);
+		Swings(LoadShown("Butterfly").transform, turned => turned.y);
 	}
 
 	static void Swings (Transform swinging, Func<Quaternion, float> angle) {
