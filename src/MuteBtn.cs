@@ -9,13 +9,13 @@ public class MuteBtn : MonoBehaviour {
 	void Start () {
 		muter = FindObjectOfType<MuteControl>();
 		muteText = GameObject.Find("mute").GetComponent<TextMesh>();
+		if (muter.IsMuted()) muteText.text = "unmute sound";
 	}
 	
 	void OnMouseDown()
 	{
 		muter.Mute();
-		// The label follows its own text, so it stays right only if it begins as "mute sound"
-		// while sound is on.
+		// The label follows its own text; Start sets it to the mute state that a level carries in.
 		if (muteText.text=="mute sound")
 			muteText.text = "unmute sound";
 		else muteText.text="mute sound";

@@ -38,6 +38,10 @@ public class MuteControl : MonoBehaviour {
 		}
 	}
 
+	public bool IsMuted () {
+		return mute;
+	}
+
 	// Update is called once per frame
 	void Update () {
 	

@@ -178,6 +178,13 @@ public class JobTests {
 		Application.LoadLevel(1);
 		Engine.Frame();
 		Assert.True(Object.FindObjectOfType<AudioSource>().mute);
+		Application.LoadLevel(0);
+		Engine.Frame();
+		mute = GameObject.Find("mute");
+		Assert.Equal("unmute sound", mute.GetComponent<TextMesh>().text);
+		Engine.Click(mute);
+		Assert.False(Object.FindObjectOfType<AudioSource>().mute);
+		Assert.Equal("mute sound", mute.GetComponent<TextMesh>().text);
 	}
 
 	[Fact]
