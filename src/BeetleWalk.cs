@@ -10,28 +10,28 @@ public float speed = 45f;
 	private bool swit = false;
 	private float lastTime;
 	private float nextTime;
-	private Transform targetMat;
+	private Transform target;
 	private Quaternion baseRot;
 
 	// Use this for initialization
 	void Start () {
-		targetMat = gameObject.transform;
+		target = gameObject.transform;
 		nextTime = Time.time+time;
-		baseRot = targetMat.rotation;
+		baseRot = target.rotation;
 	}
 
 	// Update is called once per frame
 	void Update () {
 		if (swit) {
-			targetMat.Rotate (0, 0, speed * Time.deltaTime);
+			target.Rotate (0, 0, speed * Time.deltaTime);
 		} else {
-			targetMat.Rotate (0, 0, -speed * Time.deltaTime);
+			target.Rotate (0, 0, -speed * Time.deltaTime);
 		}
 		if (Time.time > nextTime) {
 			swit = !swit;
 			// Resetting here stops drift from uneven frame times from building up over many
 			// swings.
-			if (!swit) targetMat.rotation = baseRot;
+			if (!swit) target.rotation = baseRot;
 			nextTime = Time.time+time;
 		}
 	}

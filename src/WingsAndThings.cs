@@ -9,27 +9,27 @@ public float speed = 45f;
 	private bool swit = false;
 	private float lastTime;
 	private float nextTime;
-	private Transform targetMat;
+	private Transform target;
 	private Quaternion baseRot;
 
 	// Use this for initialization
 	void Start () {
-		targetMat = gameObject.transform;
+		target = gameObject.transform;
 		nextTime = Time.time+time;
-		baseRot = targetMat.rotation;
+		baseRot = target.rotation;
 	}
 
 	// Update is called once per frame
 	void Update () {
 		if (swit) {
-			targetMat.Rotate (0, speed * Time.deltaTime, 0);
+			target.Rotate (0, speed * Time.deltaTime, 0);
 		} else {
-			targetMat.Rotate (0, -speed * Time.deltaTime, 0);
+			target.Rotate (0, -speed * Time.deltaTime, 0);
 		}
 		if (Time.time > nextTime) {
 			swit = !swit;
 			// Snapping back each cycle keeps the swing centred on the start rotation.
-			if (!swit) targetMat.rotation = baseRot;
+			if (!swit) target.rotation = baseRot;
 			nextTime = Time.time+time;
 		}
 	}
