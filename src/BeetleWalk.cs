@@ -7,7 +7,7 @@ using UnityEngine;
 public class BeetleWalk : MonoBehaviour {
 public float speed = 45f;
 	public float time = 0.7f;
-	private bool swit = false;
+	private bool reversed = false;
 	private float lastTime;
 	private float nextTime;
 	private Transform target;
@@ -22,16 +22,16 @@ public float speed = 45f;
 
 	// Update is called once per frame
 	void Update () {
-		if (swit) {
+		if (reversed) {
 			target.Rotate (0, 0, speed * Time.deltaTime);
 		} else {
 			target.Rotate (0, 0, -speed * Time.deltaTime);
 		}
 		if (Time.time > nextTime) {
-			swit = !swit;
+			reversed = !reversed;
 			// Resetting here stops drift from uneven frame times from building up over many
 			// swings.
-			if (!swit) target.rotation = baseRot;
+			if (!reversed) target.rotation = baseRot;
 			nextTime = Time.time+time;
 		}
 	}

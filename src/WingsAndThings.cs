@@ -6,7 +6,7 @@ using UnityEngine;
 public class WingsAndThings : MonoBehaviour {
 public float speed = 45f;
 	public float time = 0.7f;
-	private bool swit = false;
+	private bool reversed = false;
 	private float lastTime;
 	private float nextTime;
 	private Transform target;
@@ -21,15 +21,15 @@ public float speed = 45f;
 
 	// Update is called once per frame
 	void Update () {
-		if (swit) {
+		if (reversed) {
 			target.Rotate (0, speed * Time.deltaTime, 0);
 		} else {
 			target.Rotate (0, -speed * Time.deltaTime, 0);
 		}
 		if (Time.time > nextTime) {
-			swit = !swit;
+			reversed = !reversed;
 			// Snapping back each cycle keeps the swing centred on the start rotation.
-			if (!swit) target.rotation = baseRot;
+			if (!reversed) target.rotation = baseRot;
 			nextTime = Time.time+time;
 		}
 	}
